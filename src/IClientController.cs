@@ -1,0 +1,7 @@
+public interface IClientController
+{
+    /// <summary>
+    /// What a waiter calls on a guest.
+    /// </summary>
+    void WaiterArrived();
+}
