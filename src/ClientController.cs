@@ -103,17 +103,17 @@ public abstract class ClientController : MonoBehaviour
         moodMeter.SetActive(show);
     }
 
-    protected void PlayPlayRandomSfxMenuGived()
+    protected void PlayRandomSfxMenuGived()
     {
         PlayRandomSfx("menu_gived");
     }
 
-    protected void PlayPlayRandomSfxOrderComplete()
+    protected void PlayRandomSfxOrderComplete()
     {
         PlayRandomSfx("order_complete");
     }
 
-    protected void PlayPlayRandomSfxMoneyTaked()
+    protected void PlayRandomSfxMoneyTaked()
     {
         PlayRandomSfx("money_taked");
     }

@@ -111,7 +111,7 @@ public class TableClientController : ClientController, IClientController
             return;
         }
         IsOrdering = true;
-        PlayPlayRandomSfxMenuGived();
+        PlayRandomSfxMenuGived();
         NotificationCenter.DefaultCenter().PostNotification(this, "OnMenuGived" , clientTable);
         StartCoroutine(Ordering());
         UpdateMood(CurrentClient.MoodFromWaiter, false);
@@ -131,7 +131,7 @@ public class TableClientController : ClientController, IClientController
                 // foreach would make the enumerator throw.
                 CurrentClient.Orders.Remove(order);
                 this.completeOrders.Add(order);
-                PlayPlayRandomSfxOrderComplete();
+                PlayRandomSfxOrderComplete();
                 NotificationCenter.DefaultCenter().PostNotification(this, "OnOrderCompleted", order);
                 NotificationCenter.DefaultCenter().PostNotification(this, "OnOrderCompletedClientReturn", clientTable);
                 NotificationCenter.DefaultCenter().PostNotification(this, "RemoveFromInventory", order.ingredient);
@@ -159,7 +159,7 @@ public class TableClientController : ClientController, IClientController
             return;
         }
         StartCoroutine(Leaving());
-        PlayPlayRandomSfxMoneyTaked();
+        PlayRandomSfxMoneyTaked();
         NotificationCenter.DefaultCenter().PostNotification(this, "OnTakePayment");
         TakePayment();
         this.bubble.HideCash();
