@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Jin.Audio;
-using Jin.Core;
 using UnityEngine;
 
 /// <summary>
@@ -95,7 +94,7 @@ public abstract class ClientController : MonoBehaviour
     protected void TryDropTips()
     {
         if (CurrentClient.ExtraTips && CurrentClient.Mood >= CurrentClient.MoodExitHappy)
-            LocalSingletonBehaviour<LevelLoopManager>.I.MoneyLevel += CurrentClient.Mood;
+            LevelLoopManager.I.MoneyLevel += CurrentClient.Mood;
     }
 
     protected void ShowMoodMeter(bool show)
@@ -121,6 +120,6 @@ public abstract class ClientController : MonoBehaviour
     private void PlayRandomSfx(string sound)
     {
         AudioClip clip = ResourcesManager.I.GetSfx(string.Format("{0}_{1}", sound, Random.Range(0, 3)));
-        SingletonGlobal<AudioManager>.Instance.PlaySound(clip, AudioManager.TypesAudioSource.Sfx, false);
+        AudioManager.Instance.PlaySound(clip, AudioManager.TypesAudioSource.Sfx, false);
     }
 }

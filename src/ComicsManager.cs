@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Jin.Core;
 using Jin.Audio;
 
 
@@ -47,8 +46,8 @@ public class ComicsManager : LocalSingletonBehaviour<ComicsManager>
 		}
         // Music is started only when not already playing, so it continues across comics scenes
         // without restarting.
-        if (!SingletonGlobal<AudioManager>.Instance.IsPlaying(ResourcesManager.I.GetMusic("comics")))
-            SingletonGlobal<AudioManager>.Instance.PlaySound(ResourcesManager.I.GetMusic("comics"), AudioManager.TypesAudioSource.Music, true);
+        if (!AudioManager.Instance.IsPlaying(ResourcesManager.I.GetMusic("comics")))
+            AudioManager.Instance.PlaySound(ResourcesManager.I.GetMusic("comics"), AudioManager.TypesAudioSource.Music, true);
 		while( currentIndex < pages.Length )
 		{
             button.Init();
@@ -90,7 +89,7 @@ public class ComicsManager : LocalSingletonBehaviour<ComicsManager>
 
     public void ContinueComix()
     {
-        SingletonGlobal<AudioManager>.Instance.StopSound(ResourcesManager.I.GetMusic("comics"), 0);
+        AudioManager.Instance.StopSound(ResourcesManager.I.GetMusic("comics"), 0);
         // -1 means no target scene: go to the shop for TargetLevel instead.
         if (TargetScene.Equals(-1))
             TransitionManager.I.LoadShop(TargetLevel, false, 0);

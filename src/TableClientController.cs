@@ -63,8 +63,8 @@ public class TableClientController : ClientController, IClientController
         {
             sum += completeOrders[i].ingredient.GetFinalCost();
         }
-        LocalSingletonBehaviour<LevelLoopManager>.I.MoneyLevel += sum;
-        LocalSingletonBehaviour<EffectsManager>.I.SuccessOrder(this, sum);
+        LevelLoopManager.I.MoneyLevel += sum;
+        EffectsManager.I.SuccessOrder(this, sum);
     }
 
     public override void OnAppear()
@@ -124,7 +124,7 @@ public class TableClientController : ClientController, IClientController
     {
         foreach (ClientOrder order in CurrentClient.Orders)
         {
-            bool orderDone = LocalSingletonBehaviour<InventoryManager>.I.Contains(order.ingredient);
+            bool orderDone = InventoryManager.I.Contains(order.ingredient);
             if (orderDone)
             {
                 // The return below is required. Removing from Orders and then continuing the
