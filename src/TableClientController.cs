@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -77,7 +78,7 @@ public class TableClientController : ClientController, IClientController
     /// <summary>
     /// The bubble is cleared first. The guest enters WaitForMenu only after 0.05 s.
     /// </summary>
-    private System.Collections.IEnumerator OnAppearDelay()
+    private IEnumerator OnAppearDelay()
     {
         this.bubble.Show(null,  BubbleController.Type.None);
         yield return new WaitForSeconds(0.05f);
